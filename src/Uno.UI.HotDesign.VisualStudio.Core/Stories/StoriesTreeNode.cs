@@ -1,0 +1,4 @@
+namespace Uno.UI.HotDesign.Stories;
+
+
+internal class StoriesTreeNode : BaseStoriesTreeNode { }

@@ -1,0 +1,7 @@
+namespace Uno.UI.HotDesign.Stories;
+
+internal sealed class StoriesTreeStyleNode : BaseSelectbleStoriesTreeNode
+{
+	/// <inheritdoc />
+	public override bool IsStyleNode { get; } = true;
+}

@@ -1,0 +1,6 @@
+namespace Uno.UI.HotDesign.Stories;
+
+internal sealed class StoriesTreeTypeNode : BaseSelectbleStoriesTreeNode
+{
+	public StoriesTreeTypeNode() { }
+}
