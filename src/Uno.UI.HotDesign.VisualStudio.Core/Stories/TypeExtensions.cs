@@ -48,7 +48,7 @@ internal static class TypeExtensions
 				namespaces: storyItem.storyItem.Namespaces,
 				storiesTab: StoriesTab.Controls,
 				categoryName: storyItem.storyItem.CategoryName,
-				infobarError: default,
+				subCategoryName: default,
 				false,
 				false,
 				null,

@@ -9,7 +9,7 @@ internal static partial class XamlCleaner
 
 	[GeneratedRegex(DesignTimeXAMLPrefixPattern, RegexOptions.ExplicitCapture, 3000)]
 	public static partial Regex DesignTimeXAMLPrefixRegex();
-	public static string RemoveDesignTimePrefixes(string xaml)
+	public static string RemoveDesignTimePrefixes(this string xaml)
 	{
 		return DesignTimeXAMLPrefixRegex().Replace(xaml, string.Empty);
 	}

@@ -1,0 +1,6 @@
+namespace Uno.UI.HotDesign.Client;
+
+public enum Tools
+{
+	Stories,
+}

@@ -1,0 +1,6 @@
+namespace Uno.UI.HotDesign.Logic.Abstractions;
+
+public enum AnalyticsEvent
+{
+	StoriesSearch,
+}

@@ -1,0 +1,3 @@
+namespace Uno.UI.HotDesign.Messages;
+
+public sealed record AddStoryMessage(string ControlTypeName, string? StyleKey) : IHotDesignMessage;

@@ -1,0 +1,3 @@
+namespace Uno.UI.HotDesign.Messages;
+
+public interface IHotDesignMessage;

@@ -1,0 +1,10 @@
+using System.ComponentModel;
+using System.Reflection;
+
+namespace Uno.UI.HotDesign.Models;
+
+public static class EnumExtensions
+{
+	public static string GetDescription(this Enum value)
+		=> value.GetType().GetField(value.ToString())?.GetCustomAttribute<DescriptionAttribute>()?.Description ?? value.ToString();
+}

@@ -1,0 +1,10 @@
+namespace Uno.UI.HotDesign.Models;
+
+public enum StoriesTab
+{
+	Stories,
+	Controls,
+	Styles,
+	AppStories = Stories,
+	ControlStories = Controls,
+}

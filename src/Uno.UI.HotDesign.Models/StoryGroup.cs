@@ -1,0 +1,6 @@
+namespace Uno.UI.HotDesign.Models;
+
+public abstract class StoryGroup
+{
+	public abstract IEnumerable<Story> Stories { get; }
+}

@@ -1,0 +1,6 @@
+namespace Uno.UI.HotDesign.Models;
+
+public enum ToolboxTab
+{
+	Standard,
+}

@@ -1,0 +1,5 @@
+using Microsoft.UI.Xaml.Controls;
+
+namespace Uno.UI.HotDesign;
+
+public class BaseToolWindowControl : Control;
