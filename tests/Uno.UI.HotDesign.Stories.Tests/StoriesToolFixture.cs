@@ -49,6 +49,6 @@ public abstract class StoriesToolFixture
 
 	internal static string[] Names(BaseTreeViewNode node) => [.. node.ChildNodes.Select(n => n.DisplayName)];
 
-	internal static StoriesItem Item(Type control, string name = "Default", string? style = null, StoriesTab tab = StoriesTab.Controls, string? subCategory = null, bool hideStyle = false, Type? storyType = null)
-		=> new((storyType ?? control).AssemblyQualifiedName!, name, control.AssemblyQualifiedName!, $"<{control.Name} />", style, null, tab, "Controls", subCategory, hideStyle: hideStyle);
+	internal static StoriesItem Item(Type control, string name = "Default", string? style = null, StoriesTab tab = StoriesTab.Controls, string category = "Controls", string? subCategory = null, bool hideStyle = false, Type? storyType = null)
+		=> new((storyType ?? control).AssemblyQualifiedName!, name, control.AssemblyQualifiedName!, $"<{control.Name} />", style, null, tab, category, subCategory, hideStyle: hideStyle);
 }

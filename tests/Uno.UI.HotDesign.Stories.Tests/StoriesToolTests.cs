@@ -34,7 +34,7 @@ public class StoriesToolTests : StoriesToolFixture
 	[Fact]
 	public void SearchHidesWhatDoesNotMatchAndEmptyTermShowsAllAgain()
 	{
-		Show(Item(typeof(SampleControl), style: "BigStyle"), Item(typeof(SampleControl), style: "Small"), Item(typeof(SamplePage), tab: StoriesTab.Stories));
+		Show(Item(typeof(SamplePage), category: "Pages"), Item(typeof(SampleControl), style: "BigStyle"), Item(typeof(SampleControl), style: "Small"), Item(typeof(SamplePage), tab: StoriesTab.Stories));
 		var big = Node(ViewModel.ControlStories, "Controls", "SampleControl", "BigStyle");
 		var small = Node(ViewModel.ControlStories, "Controls", "SampleControl", "Small");
 
@@ -44,12 +44,14 @@ public class StoriesToolTests : StoriesToolFixture
 		Assert.Equal(("Small", "", ""), (small.DisplayNamePrefix, small.DisplayNameMatch, small.DisplayNameSuffix));
 		Assert.True(big.IsVisible);
 		Assert.False(small.IsVisible);
+		Assert.Equal(["Controls"], ViewModel.ControlStories.Select(n => n.DisplayName));
 		Assert.Empty(ViewModel.AppStories);
 		Assert.True(ViewModel.HasNoResults);
 
 		Act(() => ViewModel.SearchTerm = "");
 
 		Assert.True(small.IsVisible);
+		Assert.Equal(["Pages", "Controls"], ViewModel.ControlStories.Select(n => n.DisplayName));
 		Assert.Single(ViewModel.AppStories);
 		Assert.False(ViewModel.HasNoResults);
 	}
