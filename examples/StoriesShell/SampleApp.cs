@@ -1,6 +1,7 @@
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 using Uno.UI.HotDesign;
+using Uno.UI.HotDesign.Messages;
 using Uno.UI.HotDesign.Models;
 
 namespace StoriesShell;
@@ -29,6 +30,6 @@ internal static class SampleApp
 	internal static ToolboxItem[] ToolboxItems =>
 	[
 		new() { ElementType = typeof(ContentControl), DisplayName = "ContentControl", Xaml = "<ContentControl d:Content=\"Preview\" />" },
-		new() { ElementType = typeof(RatingControl), DisplayName = "Rating", Xaml = "<local:RatingControl d:Tag=\"Preview\" Tag=\"Gold:1\" />", Category = ToolboxItemCategory.Layout },
+		new() { ElementType = typeof(RatingControl), DisplayName = "Rating", Xaml = "<local:RatingControl d:Tag=\"Preview\" Tag=\"Gold:1\" />", XamlNamespaces = typeof(RatingControl).GetNamespaceDictionaryForType(), Category = ToolboxItemCategory.Layout },
 	];
 }

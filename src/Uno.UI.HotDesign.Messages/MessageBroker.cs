@@ -7,23 +7,14 @@ public static class MessageBroker
 	public static MessageBrokerRegistration Register(string name, Func<IHotDesignMessage, Task>? handler = null)
 	{
 		var registration = new MessageBrokerRegistration(name, handler);
-		lock (_registrations)
-		{
-			_registrations.Add(registration);
-		}
+		_registrations.Add(registration);
 
 		return registration;
 	}
 
 	internal static void Send(MessageBrokerRegistration sender, IHotDesignMessage message)
 	{
-		MessageBrokerRegistration[] receivers;
-		lock (_registrations)
-		{
-			receivers = [.. _registrations.Where(r => r != sender)];
-		}
-
-		foreach (var receiver in receivers)
+		foreach (var receiver in _registrations.Where(r => r != sender).ToArray())
 		{
 			receiver.Handler?.Invoke(message);
 		}
