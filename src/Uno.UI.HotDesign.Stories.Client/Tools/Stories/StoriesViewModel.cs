@@ -254,7 +254,7 @@ internal sealed partial class StoriesViewModel(IAnalyticsService analytics) : Ba
 			.GroupBy(s => s.CustomTypeName ?? s.FullyQualifiedControlTypeName.GetTypeFromTypeName()?.Name ?? s.FullyQualifiedControlTypeName)
 			.Select(controlGroup =>
 			{
-				var storyTypeName = new StoriesTreeTypeNode()
+				var typeNode = new StoriesTreeTypeNode()
 				{
 					Story = CreateDefaultStoriesItem(controlGroup),
 					IsExpanded = false,
@@ -262,7 +262,7 @@ internal sealed partial class StoriesViewModel(IAnalyticsService analytics) : Ba
 					Children = GetStyleLevel(controlGroup), //default
 				};
 
-				return storyTypeName;
+				return typeNode;
 			})
 			.OrderBy(e => e.DisplayName));
 
@@ -355,14 +355,14 @@ internal sealed partial class StoriesViewModel(IAnalyticsService analytics) : Ba
 			.Where(e => !shouldIgnoreDefault || !(e.DisplayName == "Default" && e.FullyQualifiedStoryTypeName.GetTypeFromTypeName()?.IsAssignableTo(typeof(Story)) != true))
 			.Select(storyItem =>
 			{
-				var styleNode = new StoriesTreeItemNode()
+				var itemNode = new StoriesTreeItemNode()
 				{
 					Story = storyItem,
 					IsExpanded = false,
 					Name = storyItem.DisplayName
 				};
 
-				return styleNode;
+				return itemNode;
 			})
 			.OrderBy(e => e.Name)
 		);
@@ -470,16 +470,16 @@ internal sealed partial class StoriesViewModel(IAnalyticsService analytics) : Ba
 			if (treeViewItem.Content is BaseSelectbleStoriesTreeNode
 			{
 				IsSelectable: true,
-				Story.FullyQualifiedStoryTypeName: { } stroyTypeName,
+				Story.FullyQualifiedStoryTypeName: { } storyTypeName,
 				Story.FullyQualifiedControlTypeName: { } controlTypeName
-			} t
-				&& stroyTypeName.GetTypeFromTypeName() is Type st && controlTypeName.GetTypeFromTypeName() is Type ct &&
-				(ct == typeof(DataTemplate) || node is StoriesStyleNode || typeof(Story).IsAssignableFrom(ct) ||
-				 typeof(StoryGroup).IsAssignableFrom(st) || !string.IsNullOrEmpty(t.Story.Xaml)))
+			} selectableNode
+				&& storyTypeName.GetTypeFromTypeName() is Type storyType && controlTypeName.GetTypeFromTypeName() is Type controlType &&
+				(controlType == typeof(DataTemplate) || node is StoriesStyleNode || typeof(Story).IsAssignableFrom(controlType) ||
+				 typeof(StoryGroup).IsAssignableFrom(storyType) || !string.IsNullOrEmpty(selectableNode.Story.Xaml)))
 			{
 				ResetStoriesNodesSelection();
 				node.IsSelected = true;
-				BrokerRegistration.SendMessage(new OpenStoryMessage(t.Story));
+				BrokerRegistration.SendMessage(new OpenStoryMessage(selectableNode.Story));
 			}
 			else
 			{
@@ -500,14 +500,14 @@ internal sealed partial class StoriesViewModel(IAnalyticsService analytics) : Ba
 
 	private void ResetStoriesNodesSelection()
 	{
-		foreach (var rootNodes in ControlStories.OfType<BaseTreeViewNode>())
+		foreach (var rootNode in ControlStories)
 		{
-			rootNodes.ResetNodeSelection();
+			rootNode.ResetNodeSelection();
 		}
 
-		foreach (var rootNodes in AppStories.OfType<BaseTreeViewNode>())
+		foreach (var rootNode in AppStories)
 		{
-			rootNodes.ResetNodeSelection();
+			rootNode.ResetNodeSelection();
 		}
 	}
 
