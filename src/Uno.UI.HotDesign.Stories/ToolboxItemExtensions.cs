@@ -15,7 +15,7 @@ internal static class ToolboxItemExtensions
 		var xamlNamespaces = item.XamlNamespaces;
 		var tab = StoriesTab.ControlStories;
 		var categoryName = isToolbox ? ToolboxTab.Standard.GetDescription() : item.Category.GetDescription();
-		var @group = isToolbox ? item.Category.GetDescription() : null;
+		var group = isToolbox ? item.Category.GetDescription() : null;
 		var isFixedAppStory = isToolbox && string.IsNullOrEmpty(item.Grouping);
 		var presenterType = item.FromToolboxItemAttribute == true ? item.DisplayName : null;
 

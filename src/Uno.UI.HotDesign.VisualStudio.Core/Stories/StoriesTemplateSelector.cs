@@ -33,7 +33,7 @@ public class StoriesTemplateSelector : DataTemplateSelector
 	/// <param name="item"></param>
 	/// <param name="container"></param>
 	/// <returns></returns>
-	protected override DataTemplate? SelectTemplateCore(object item, Microsoft.UI.Xaml.DependencyObject container)
+	protected override DataTemplate? SelectTemplateCore(object item, DependencyObject container)
 	{
 		return item switch
 		{

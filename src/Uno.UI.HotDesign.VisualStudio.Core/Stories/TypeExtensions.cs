@@ -118,10 +118,10 @@ internal static class TypeExtensions
 		}
 
 		// if there is a StoryAttribute we search for the matching control
-		var attributes = type.GetCustomAttribute<StoryAttribute>();
-		if (attributes is not null && attributes.ControlType is { } controlType)
+		var storyAttribute = type.GetCustomAttribute<StoryAttribute>();
+		if (storyAttribute is not null && storyAttribute.ControlType is { } controlType)
 		{
-			return new []{ CreateStoryFromAttribute(type, storiesTab, attributes, controlType) };
+			return new []{ CreateStoryFromAttribute(type, storiesTab, storyAttribute, controlType) };
 		}
 
 		// no story defined in this assembly, empty collection
@@ -133,7 +133,7 @@ internal static class TypeExtensions
 		var items = new List<(StoriesItem, int, int)>();
 		items.AddRange(group.Stories.Select(story =>
 		{
-			var storyType = ((ContentControl)story).Content.GetType();
+			var storyType = story.Content.GetType();
 			var storyCategory = storyType.GetAppStoryCategoryFromType();
 			return (new StoriesItem(
 				fullyQualifiedStoryTypeName: type.AssemblyQualifiedName ?? "",
@@ -160,8 +160,8 @@ internal static class TypeExtensions
 	{
 		// if there is a StoryAttribute we search for the matching control
 		var xaml = controlType.GetElementXaml(namespaces: null, out var namespaces);
-		var isStyles = storyAttribute.DataTemplateKey is not null;
-			var category = isStyles
+		var isDataTemplate = storyAttribute.DataTemplateKey is not null;
+			var category = isDataTemplate
 				? AppStoriesCategory.DataTemplates
 				: controlType.GetAppStoryCategoryFromType();
 		var storyItem = new StoriesItem(
@@ -169,12 +169,12 @@ internal static class TypeExtensions
 			storyName: storyAttribute.Name,
 			fullyQualifiedControlTypeName: controlType.AssemblyQualifiedName ?? "",
 			xaml: xaml,
-			styleKey: isStyles ? storyAttribute.Name : storyAttribute.StyleKey,
+			styleKey: isDataTemplate ? storyAttribute.Name : storyAttribute.StyleKey,
 			namespaces: namespaces,
 			storiesTab: storiesTab,
 			categoryName: category.GetDescription(),
 			null,
-			isStyles,
+			isDataTemplate,
 			false,
 			null,
 			false,
