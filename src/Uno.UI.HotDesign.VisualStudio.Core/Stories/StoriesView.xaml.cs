@@ -21,7 +21,6 @@ internal sealed class StoriesView : BaseToolWindowControl
 		DefaultStyleKey = typeof(StoriesView);
 		var registration = MessageBroker.Register("StoriesView-Analytics");
 		var analyticsService = new Uno.UI.HotDesign.Logic.Analytics.AnalyticsService(registration);
-		var viewModel = new StoriesViewModel(analyticsService);
-		DataContext = viewModel;
+		DataContext = new StoriesViewModel(analyticsService);
 	}
 }

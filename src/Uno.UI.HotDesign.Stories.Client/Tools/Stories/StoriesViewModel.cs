@@ -28,7 +28,7 @@ internal sealed partial class StoriesViewModel(IAnalyticsService analytics) : Ba
 	protected override Tools Tool => Tools.Stories;
 
 	[ObservableProperty]
-	[NotifyPropertyChangedFor(nameof(StoriesViewModel.AppStoriesEnabled))]
+	[NotifyPropertyChangedFor(nameof(AppStoriesEnabled))]
 	private IReadOnlyCollection<StoriesItem> _stories = [];
 
 	[ObservableProperty]
@@ -175,7 +175,7 @@ internal sealed partial class StoriesViewModel(IAnalyticsService analytics) : Ba
 			await Task.Yield();
 			ControlStories.SynchronizeFromShadowList(_controlStoriesData);
 			AppStories.SynchronizeFromShadowList(_appStoriesData);
-			OnPropertyChanged(nameof(StoriesViewModel.AppStoriesEnabled));
+			OnPropertyChanged(nameof(AppStoriesEnabled));
 			VerifyResult();
 
 			OnSearchTermChanged(value: SearchTerm);
@@ -203,7 +203,7 @@ internal sealed partial class StoriesViewModel(IAnalyticsService analytics) : Ba
 			.GroupBy(s => s.CategoryName ?? s.StoriesTab.ToString())
 			.Select(tabGroup =>
 			{
-				var groupingTree = new StoriesTreeNode
+				return new StoriesTreeNode
 				{
 					IsExpanded = true,
 					Name = tabGroup.Key,
@@ -212,8 +212,6 @@ internal sealed partial class StoriesViewModel(IAnalyticsService analytics) : Ba
 						.Concat(GetSecondLevelWithoutTypeLevel(tabGroup.Where(s => string.IsNullOrWhiteSpace(s.SubCategoryName))))
 						.ToArray()
 				};
-
-				return groupingTree;
 			});
 
 		foreach (var rootTree in nodes)
@@ -232,15 +230,13 @@ internal sealed partial class StoriesViewModel(IAnalyticsService analytics) : Ba
 			.GroupBy(s => s.SubCategoryName ?? s.StoriesTab.ToString())
 			.Select(r =>
 			{
-				var tree = new StoriesTreeNode
+				return new StoriesTreeNode
 				{
 					Name = r.Key,
 					Children = GetSecondLevelByType(r)
 						.Concat(GetSecondLevelWithoutTypeLevel(r))
 						.ToArray()
 				};
-
-				return tree;
 			}).ToList();
 	}
 
@@ -254,15 +250,13 @@ internal sealed partial class StoriesViewModel(IAnalyticsService analytics) : Ba
 			.GroupBy(s => s.CustomTypeName ?? s.FullyQualifiedControlTypeName.GetTypeFromTypeName()?.Name ?? s.FullyQualifiedControlTypeName)
 			.Select(controlGroup =>
 			{
-				var typeNode = new StoriesTreeTypeNode()
+				return new StoriesTreeTypeNode()
 				{
 					Story = CreateDefaultStoriesItem(controlGroup),
 					IsExpanded = false,
 					Name = controlGroup.Key,
 					Children = GetStyleLevel(controlGroup), //default
 				};
-
-				return typeNode;
 			})
 			.OrderBy(e => e.DisplayName));
 
@@ -355,14 +349,12 @@ internal sealed partial class StoriesViewModel(IAnalyticsService analytics) : Ba
 			.Where(e => !shouldIgnoreDefault || !(e.DisplayName == "Default" && e.FullyQualifiedStoryTypeName.GetTypeFromTypeName()?.IsAssignableTo(typeof(Story)) != true))
 			.Select(storyItem =>
 			{
-				var itemNode = new StoriesTreeItemNode()
+				return new StoriesTreeItemNode()
 				{
 					Story = storyItem,
 					IsExpanded = false,
 					Name = storyItem.DisplayName
 				};
-
-				return itemNode;
 			})
 			.OrderBy(e => e.Name)
 		);
@@ -386,14 +378,12 @@ internal sealed partial class StoriesViewModel(IAnalyticsService analytics) : Ba
 	{
 		var allKeys = controlGroup.Select(e => e.StyleKey).Distinct().ToList();
 
-		bool isSingleDefaultStyleNode = allKeys.Count switch
+		return allKeys.Count switch
 		{
 			0 => true,
 			1 => allKeys[0] == null || allKeys[0] == controlGroup.Key,
 			_ => false
 		};
-
-		return isSingleDefaultStyleNode;
 	}
 
 	private static bool IsSingleStoryWithNoStyle(IGrouping<string, StoriesItem> controlGroup)
